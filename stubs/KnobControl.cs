@@ -40,23 +40,13 @@ namespace KnobControl
         public int Minimum
         {
             get { return minimum; }
-            set
-            {
-                minimum = value;
-                maximum = Math.Max(maximum, value);
-                Rescale();
-            }
+            set { SetRange(value, Math.Max(maximum, value)); }
         }
 
         public int Maximum
         {
             get { return maximum; }
-            set
-            {
-                maximum = value;
-                minimum = Math.Min(minimum, value);
-                Rescale();
-            }
+            set { SetRange(Math.Min(minimum, value), value); }
         }
 
         public int SmallChange
@@ -83,8 +73,10 @@ namespace KnobControl
             set { showSmallScale = value; Invalidate(); }
         }
 
-        void Rescale()
+        void SetRange(int newMinimum, int newMaximum)
         {
+            minimum = newMinimum;
+            maximum = newMaximum;
             Value = position;
             Invalidate();
         }
@@ -130,12 +122,18 @@ namespace KnobControl
         {
             base.OnMouseDown(e);
             Focus();
-            OnMouseMove(e);
+            TurnTo(e);
         }
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
+            TurnTo(e);
+        }
+
+        // A left-button press or drag turns the pointer towards the mouse.
+        void TurnTo(MouseEventArgs e)
+        {
             if (e.Button != MouseButtons.Left)
                 return;
             double degrees = Math.Atan2(e.Y - ClientSize.Height / 2.0, e.X - ClientSize.Width / 2.0) * 180 / Math.PI;
